@@ -75,7 +75,7 @@ public static class Physics {
 
 	static IBody BodyOf (Transform t) => t == null ? null : t.GetComponent<IBody>() ?? BodyOf(t.parent);
 
-	//--One fixed step: bodies move, then each touching pair is told and pushed apart
+	//--One fixed step: bodies move, then each touching pair is pushed apart and told
 	internal static void Step () {
 		foreach (var b in Engine.objects.SelectMany(o => o.components).OfType<IBody>())
 			((Component)b).transform.position += b.Velocity * Time.deltaTime;
@@ -93,14 +93,15 @@ public static class Physics {
 			float distance = line.magnitude, gap = a.r + b.r - distance;
 			if (gap < -1e-3f) continue;
 			now.Add((a.c, b.c));
+			if (distance > 0) {
+				var n = line * (1 / distance);
+				float share = a.body != null && b.body != null ? 0.5f : 1;
+				Part(a.body, -n, Math.Max(gap, 0) * share);
+				Part(b.body, n, Math.Max(gap, 0) * share);
+			}
 			var message = (touching.Contains((a.c, b.c)) ? "OnCollisionStay" : "OnCollisionEnter") + (a.flat ? "2D" : "");
 			Engine.Send(a.c.gameObject, message, a.flat ? new Collision2D { gameObject = b.c.gameObject } : new Collision { gameObject = b.c.gameObject });
 			Engine.Send(b.c.gameObject, message, a.flat ? new Collision2D { gameObject = a.c.gameObject } : new Collision { gameObject = a.c.gameObject });
-			if (distance == 0) continue;
-			var n = line * (1 / distance);
-			float share = a.body != null && b.body != null ? 0.5f : 1;
-			Part(a.body, -n, Math.Max(gap, 0) * share);
-			Part(b.body, n, Math.Max(gap, 0) * share);
 		}
 		touching = now;
 	}
