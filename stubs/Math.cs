@@ -87,9 +87,10 @@ public struct Quaternion {
 	public static Quaternion Slerp (Quaternion a, Quaternion b, float t) => new(Num.Quaternion.Slerp(a.num, b.num, Math.Clamp(t, 0, 1)));
 }
 
+//--Only the alpha is kept: it is all that the scripts change and the host shows
 public struct Color {
-	public float r, g, b, a;
-	public Color (float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+	public float a;
+	public Color (float r, float g, float b, float a) => this.a = a;
 }
 
 }

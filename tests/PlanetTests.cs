@@ -77,10 +77,16 @@ public class PlanetTests {
 		var far = (grey.position - Player.position).magnitude;
 		Game.Run("100");
 		Assert.True((grey.position - Player.position).magnitude < far - 1);
-		grey.position = new Vector3(6.3f, 8.9f, 0);
+		grey.position = new Vector3(6.3f, 8.9f, 0).normalized * 11;
+		grey.GetComponent<Rigidbody>().velocity = new Vector3();
 		var near = (grey.position - Player.position).magnitude;
-		Game.Run("100");
+		var hop = 0f;
+		for (int i = 0; i < 100; i++) {
+			Game.Run("1");
+			hop = System.Math.Max(hop, Vector3.Dot(grey.GetComponent<Rigidbody>().velocity, grey.position.normalized));
+		}
 		Assert.True((grey.position - Player.position).magnitude > near + 1);
+		Assert.True(hop > 0.1f);
 	}
 
 	[Fact]
@@ -119,8 +125,9 @@ public class PlanetTests {
 		Assert.Contains(Game.Find("joint6").transform, roman["slash01"].mixing);
 		Assert.Contains(Game.Find("joint12").transform, roman["shield"].mixing);
 		Assert.True(roman["idle"].enabled);
-		Game.Run("2 Vertical=1");
+		Game.Run("2 Vertical=1 Run");
 		Assert.True(roman["walk"].enabled);
+		Assert.Equal(2, roman["run"].speed);
 		Game.Run("1 Vertical=-1");
 		Assert.Equal(-1.5f, roman["walk"].speed);
 		Game.Run("1 Attack");
