@@ -61,9 +61,9 @@ public static class Physics {
 		var hit = false;
 		foreach (var c in Engine.objects.SelectMany(o => o.components).OfType<Collider>().Where(c => c.enabled)) {
 			var centre = c.transform.position - origin;
-			float along = Vector3.Dot(centre, direction.normalized), rr = c.radius * c.radius;
-			float off = Vector3.Dot(centre, centre) - along * along;
-			if (Vector3.Dot(centre, centre) <= rr || off > rr) continue;
+			float along = Vector3.Dot(centre, direction.normalized), square = Vector3.Dot(centre, centre), rr = c.radius * c.radius;
+			float off = square - along * along;
+			if (square <= rr || off > rr) continue;
 			float distance = along - MathF.Sqrt(rr - off);
 			if (distance >= 0 && distance <= hitInfo.distance) {
 				hitInfo.distance = distance;
