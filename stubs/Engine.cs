@@ -157,14 +157,14 @@ public static class Engine {
 		foreach (var s in Scripts(now).ToList()) Call(s, "Update");
 		foreach (var r in routines.Where(r => r.wake <= frame).ToList()) {
 			routines.Remove(r);
-			if (!r.owner.gameObject.destroyed) Run(r.owner, r.body);
+			Run(r.owner, r.body);
 		}
 		foreach (var go in objects.Where(o => o.destroyAt <= frame).ToList()) Remove(go);
-		routines.RemoveAll(r => r.owner.gameObject.destroyed);
 		if (pending >= 0) {
 			Load(pending);
 			pending = -1;
 		}
+		routines.RemoveAll(r => r.owner.gameObject.destroyed);
 		frame++;
 		Input.before = new Dictionary<string, float>(Input.held);
 	}
