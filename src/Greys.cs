@@ -26,8 +26,8 @@ public class Greys : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		// Distance is measured on the XY plane only, so height (z) differences are ignored.
-		float distance = Vector2.Distance(transform.position, player.position);
+		// Distance is measured in 3D, as the planet's ground runs along every axis.
+		float distance = Vector3.Distance(transform.position, player.position);
 		// Inside playerDistance the enemy flees; outside it turns to face the player.
 		if(distance < playerDistance)
 		{

@@ -32,6 +32,7 @@ public struct Vector3 {
 	public static Vector3 right => new(1, 0, 0);
 	public float magnitude => num.Length();
 	public Vector3 normalized => magnitude > 1e-5f ? this * (1 / magnitude) : new Vector3();
+	public static float Distance (Vector3 a, Vector3 b) => (a - b).magnitude;
 	public static float Dot (Vector3 a, Vector3 b) => Num.Vector3.Dot(a.num, b.num);
 	public static Vector3 Lerp (Vector3 a, Vector3 b, float t) => a + (b - a) * Math.Clamp(t, 0, 1);
 

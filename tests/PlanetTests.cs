@@ -87,6 +87,12 @@ public class PlanetTests {
 		}
 		Assert.True((grey.position - Player.position).magnitude > near + 1);
 		Assert.True(hop > 0.1f);
+		//--Near on x and y but 11 away along z: out of reach, so it turns to the player
+		Land();
+		grey = Game.Find("Grey").transform;
+		grey.position = new Vector3(0, 5.5f, -9.5f).normalized * 11;
+		Game.Run("20");
+		Assert.True(Vector3.Dot(grey.rotation * Vector3.forward, (Player.position - grey.position).normalized) > 0.5f);
 	}
 
 	[Fact]
