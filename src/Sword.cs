@@ -27,8 +27,8 @@ public class Sword : MonoBehaviour {
 	
 		if(Input.GetButtonDown("Attack"))
 		{
-			// Each press starts its own timing, so quick presses can overlap the enable and
-			// disable steps.
+			// A new press restarts the timing, so an earlier press cannot cut its window short.
+			StopCoroutine("Attack");
 			StartCoroutine("Attack");
 		}
 	}

@@ -83,7 +83,8 @@ public class MonoBehaviour : Component {
 	//--Unity's log: kept off the screen the host prints
 	public static void print (object message) => Console.Error.WriteLine(message);
 
-	public void StartCoroutine (string methodName) => Engine.Run(this, (IEnumerator)Engine.Call(this, methodName));
+	public void StartCoroutine (string methodName) => Engine.Run(this, methodName, (IEnumerator)Engine.Call(this, methodName));
+	public void StopCoroutine (string methodName) => Engine.routines.RemoveAll(r => r.owner == this && r.name == methodName);
 }
 
 [AttributeUsage(AttributeTargets.Class)]
@@ -104,7 +105,7 @@ public static class Engine {
 	internal static readonly HashSet<GameObject> kept = new();
 	internal static int pending = -1;
 	static readonly HashSet<MonoBehaviour> awoken = new();
-	static readonly List<(MonoBehaviour owner, IEnumerator body, int wake)> routines = new();
+	internal static readonly List<(MonoBehaviour owner, string name, IEnumerator body, int wake)> routines = new();
 
 	//--Starts a level in a cleared world
 	public static void Start (int level) {
@@ -143,8 +144,8 @@ public static class Engine {
 		foreach (var s in Scripts(new[] { go }).ToList()) Call(s, method, arg);
 	}
 
-	internal static void Run (MonoBehaviour owner, IEnumerator body) {
-		if (body.MoveNext()) routines.Add((owner, body, frame + Math.Max(1, Frames((body.Current as WaitForSeconds)?.seconds ?? 0))));
+	internal static void Run (MonoBehaviour owner, string name, IEnumerator body) {
+		if (body.MoveNext()) routines.Add((owner, name, body, frame + Math.Max(1, Frames((body.Current as WaitForSeconds)?.seconds ?? 0))));
 	}
 
 	public static void Frame () {
@@ -157,7 +158,7 @@ public static class Engine {
 		foreach (var s in Scripts(now).ToList()) Call(s, "Update");
 		foreach (var r in routines.Where(r => r.wake <= frame).ToList()) {
 			routines.Remove(r);
-			Run(r.owner, r.body);
+			Run(r.owner, r.name, r.body);
 		}
 		foreach (var go in objects.Where(o => o.destroyAt <= frame).ToList()) Remove(go);
 		if (pending >= 0) {

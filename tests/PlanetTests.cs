@@ -121,6 +121,12 @@ public class PlanetTests {
 		Assert.True(sword.enabled);
 		Game.Run("1");
 		Assert.False(sword.enabled);
+		//--A second press within the window gets its own full window
+		Game.Run("1 Attack");
+		Game.Run("9");
+		Game.Run("1 Attack");
+		Game.Run("14");
+		Assert.True(sword.enabled);
 	}
 
 	[Fact]
