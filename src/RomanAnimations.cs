@@ -42,13 +42,6 @@ public class RomanAnimations : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		if(attack > 0)
-		{
-			// A new Combo coroutine starts every frame while attack is above 0, so several timers
-			// run at once; the first to finish clears attack.
-			StartCoroutine("Combo");
-		}
-		
 		if(Input.GetAxis("Vertical") == 0)
 		{
 			animation.CrossFade("idle");
@@ -61,11 +54,11 @@ public class RomanAnimations : MonoBehaviour {
 				animation["run"].speed = 2.0f * Input.GetAxis ("Vertical");
 				animation.Play("run");
 			}
-			
-			animation["walk"].speed = 1.5f * Input.GetAxis ("Vertical");
-			// This runs after run, so the walk crossfade takes over while Vertical is above 0.
-			animation.CrossFade("walk");
-			
+			else
+			{
+				animation["walk"].speed = 1.5f * Input.GetAxis ("Vertical");
+				animation.CrossFade("walk");
+			}
 		}
 		
 		if(Input.GetAxis("Vertical") < 0 && Player.isGrounded == true)
@@ -84,6 +77,9 @@ public class RomanAnimations : MonoBehaviour {
 				animation.Play("slash01");
 				attack += 1;
 				attackDown = true;
+				// One timer per first slash: the second must come within its 0.5 seconds.
+				StopCoroutine("Combo");
+				StartCoroutine("Combo");
 			}
 			
 			// After the first slash attack is 1 but attackDown is true, so the same press cannot

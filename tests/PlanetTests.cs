@@ -137,8 +137,11 @@ public class PlanetTests {
 		Assert.Contains(Game.Find("joint6").transform, roman["slash01"].mixing);
 		Assert.Contains(Game.Find("joint12").transform, roman["shield"].mixing);
 		Assert.True(roman["idle"].enabled);
-		Game.Run("2 Vertical=1 Run");
+		Game.Run("2 Vertical=1");
 		Assert.True(roman["walk"].enabled);
+		Game.Run("2 Vertical=1 Run");
+		Assert.True(roman["run"].enabled);
+		Assert.False(roman["walk"].enabled);
 		Assert.Equal(2, roman["run"].speed);
 		Game.Run("1 Vertical=-1");
 		Assert.Equal(-1.5f, roman["walk"].speed);
@@ -148,6 +151,13 @@ public class PlanetTests {
 		Game.Run("1 Attack");
 		Assert.True(roman["slash02"].enabled);
 		Assert.False(roman["slash01"].enabled);
+		//--A new first slash gets its full 0.5 s, whatever timers earlier slashes left
+		Game.Run("1");
+		Game.Run("1 Attack");
+		Assert.True(roman["slash01"].enabled);
+		Game.Run("22");
+		Game.Run("1 Attack");
+		Assert.True(roman["slash02"].enabled);
 		Game.Run("1 Shield");
 		Assert.True(roman["shield"].enabled);
 		Game.Run("1");
