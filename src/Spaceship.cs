@@ -95,7 +95,11 @@ public class Spaceship : MonoBehaviour {
 
 		if(Input.GetButton("Jump") && reset == false)
 		{
-			audio.Play();
+			// Started once, not every frame, so the engine sound plays on past its start.
+			if(!audio.isPlaying)
+			{
+				audio.Play();
+			}
 			if(speed < speedMax)
 			{
 				speed += speedAccel;
