@@ -81,9 +81,6 @@ public class PlayerCamera : MonoBehaviour {
 		}
 		else
 		{
-			// Setting shoulderBop to zero stops the bob for good once movement stops; nothing here
-			// restores it.
-			shoulderBop = 0;
 			shoulders = 0;
 		}
 	}
