@@ -43,18 +43,18 @@ public class Asteroids : MonoBehaviour {
 			{
 				// The four fragments spawn at the same point and rotation; any spread comes from
 				// physics pushing the overlapping bodies apart.
-				Rigidbody2D rockM1 = Instantiate(mediumRock, transform.position, transform.rotation) as Rigidbody2D;
-				Rigidbody2D rockM2 = Instantiate(mediumRock, transform.position, transform.rotation) as Rigidbody2D;
-				Rigidbody2D rockM3 = Instantiate(mediumRock, transform.position, transform.rotation) as Rigidbody2D;
-				Rigidbody2D rockM4 = Instantiate(mediumRock, transform.position, transform.rotation) as Rigidbody2D;
+				Instantiate(mediumRock, transform.position, transform.rotation);
+				Instantiate(mediumRock, transform.position, transform.rotation);
+				Instantiate(mediumRock, transform.position, transform.rotation);
+				Instantiate(mediumRock, transform.position, transform.rotation);
 			}
 			
 			if(medium == true)
 			{
-				Rigidbody2D rockS1 = Instantiate(smallRock, transform.position, transform.rotation) as Rigidbody2D;
-				Rigidbody2D rockS2 = Instantiate(smallRock, transform.position, transform.rotation) as Rigidbody2D;
-				Rigidbody2D rockS3 = Instantiate(smallRock, transform.position, transform.rotation) as Rigidbody2D;
-				Rigidbody2D rockS4 = Instantiate(smallRock, transform.position, transform.rotation) as Rigidbody2D;
+				Instantiate(smallRock, transform.position, transform.rotation);
+				Instantiate(smallRock, transform.position, transform.rotation);
+				Instantiate(smallRock, transform.position, transform.rotation);
+				Instantiate(smallRock, transform.position, transform.rotation);
 			}
 		}
 		
@@ -69,18 +69,18 @@ public class Asteroids : MonoBehaviour {
 			
 			if(large == true)
 			{
-				Rigidbody2D rockM1 = Instantiate(mediumRock, transform.position, transform.rotation) as Rigidbody2D;
-				Rigidbody2D rockM2 = Instantiate(mediumRock, transform.position, transform.rotation) as Rigidbody2D;
-				Rigidbody2D rockM3 = Instantiate(mediumRock, transform.position, transform.rotation) as Rigidbody2D;
-				Rigidbody2D rockM4 = Instantiate(mediumRock, transform.position, transform.rotation) as Rigidbody2D;
+				Instantiate(mediumRock, transform.position, transform.rotation);
+				Instantiate(mediumRock, transform.position, transform.rotation);
+				Instantiate(mediumRock, transform.position, transform.rotation);
+				Instantiate(mediumRock, transform.position, transform.rotation);
 			}
 			
 			if(medium == true)
 			{
-				Rigidbody2D rockS1 = Instantiate(smallRock, transform.position, transform.rotation) as Rigidbody2D;
-				Rigidbody2D rockS2 = Instantiate(smallRock, transform.position, transform.rotation) as Rigidbody2D;
-				Rigidbody2D rockS3 = Instantiate(smallRock, transform.position, transform.rotation) as Rigidbody2D;
-				Rigidbody2D rockS4 = Instantiate(smallRock, transform.position, transform.rotation) as Rigidbody2D;
+				Instantiate(smallRock, transform.position, transform.rotation);
+				Instantiate(smallRock, transform.position, transform.rotation);
+				Instantiate(smallRock, transform.position, transform.rotation);
+				Instantiate(smallRock, transform.position, transform.rotation);
 			}
 		}
 	}
