@@ -12,7 +12,7 @@ public class Player : MonoBehaviour {
 	public float runMax = 20f;
 	private float acceleration;
 	public float maxSpeed = 5f;
-	private float maximimumVelocity;
+	private float maximumVelocity;
 	private float runAccel;
 	private float funMax;
 	public float jumpSpeed = 500f;
@@ -36,7 +36,7 @@ public class Player : MonoBehaviour {
 		// The base values are saved so that running can override accel and maxSpeed and later
 		// restore them.
 		acceleration = accel;
-		maximimumVelocity = maxSpeed;
+		maximumVelocity = maxSpeed;
 	}
 	
 	// Update is called once per frame
@@ -78,7 +78,7 @@ public class Player : MonoBehaviour {
 			else
 			{
 				accel = acceleration;
-				maxSpeed = maximimumVelocity;
+				maxSpeed = maximumVelocity;
 			}
 			if(Input.GetAxis("Vertical") > 0)
 			{
