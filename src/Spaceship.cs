@@ -49,7 +49,7 @@ public class Spaceship : MonoBehaviour {
 		
 		// With no steering input the turn rate falls back to 1; holding a direction grows it by
 		// turnAcell each frame up to turnMax.
-		if(Input.GetAxis("Horizontal") == 0 && reset == false && reset == false)
+		if(Input.GetAxis("Horizontal") == 0 && reset == false)
 		{
 			turn = 1f;
 		}
